@@ -1,0 +1,446 @@
+using IwbZero.Authorization.Base.SystemInfo;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using WeOnlineApp.BaseInfo;
+using WeOnlineApp.EF;
+
+namespace WeOnlineApp.SeedData
+{
+    public class DefaultFunctionsCreator
+    {
+        private readonly WeOnlineAppDbContext _context;
+
+        public DefaultFunctionsCreator(WeOnlineAppDbContext context)
+        {
+            _context = context;
+
+            LangStr = "\r\n\r\n";
+            PermissionStr = "";
+            LangList = new List<string>();
+        }
+
+        /// <summary>
+        /// Order matters. The root row must exist before any catalog, and each parent before its
+        /// children, because CreateFunctions looks up the parent and throws if it is missing. Write
+        /// runs last so the generated files hold every row.
+        /// </summary>
+        public void Create()
+        {
+                  
+            // Truncating means the lookup in CreateFunctions never finds an existing row, so every
+            // call inserts a new row.
+            _context.Database.ExecuteSqlCommand("TRUNCATE TABLE [dbo].[Sys_Functions]");
+
+            // This root row's PermissionName is set directly to "Pages" by passing path; its depth
+            // is 0 and it has no parent lookup.
+            CreateFunctions("HTSystem", "后台管理系统", "0", 1, "Index", "Home", "", "fas fa-home", 0, "", "", false, "Pages", 0);
+
+            Camp();
+
+            BasicInfo();
+
+            System();
+
+            Write();
+        }
+
+        #region 演练管理
+        public void Camp()
+        {
+            CreateCatalog("TrainMg", "HTSystem", "演练培训实施", 10, "fa fa-cogs");
+            CreateMenu("CampMg", "TrainMg", "演练课程管理", 1, "Camp", "Train");
+            CreateBtn_Curd("CampMg", "课程", "Camp");
+            CreateBtn_Other("Attach","CampMg", "附件配置", 4, "iconfont icon-paperclip", "btnAttach","Camp/AttachFile");
+            CreateBtn_Other("Tag", "CampMg", "标签配置", 5, "iconfont icon-tag", "btnTag", "Camp/BehaviorTag");
+            CreateBtn_NotShow("DetailMg", "CampMg", "运行详情", 6, "iconfont icon-news", "");
+            CreateBtn_NotShow("ChangeState", "CampMg", "变更状态", 7, "iconfont icon-edit", "");
+        }
+
+        #endregion
+
+        #region 基础信息库
+
+        private void BasicInfo()
+        {
+            CreateCatalog("BasicMg", "HTSystem", "基础信息库", 95, "fa fa-cogs");
+            CreateMenu("SubjectCategoryMg", "BasicMg", "课程类别管理", 1, "SubjectCategory", "Basic");
+            CreateBtn_Curd("SubjectCategoryMg", "课程类别", "SubjectCategory");
+        }
+        #endregion
+
+        #region 系统设置
+
+        private void System()
+        {
+            CreateCatalog("SystemMg", "HTSystem", "系统信息维护", 100, "fa fa-cogs");
+
+
+            CreateMenu("TenantMg", "SystemMg", "租户信息管理", 0, "SysTenants", "BaseSystem","host", "fa fa-bullseye");
+            CreateBtn_Curd("TenantMg", "租户", "Tenants");
+
+            CreateMenu("RoleMg", "SystemMg", "角色信息管理", 1, "SysRoles", "BaseSystem", "", "fa fa-users");
+            CreateBtn_Curd("RoleMg", "角色", "Roles");
+            CreateBtn_Other("Auth","RoleMg", "角色授权", 4, "fa fa-cog",null,"Roles/Auth");
+
+
+            CreateMenu("UserMg", "SystemMg", "用户信息管理", 2, "SysUsers", "BaseSystem", "", "fa fa-user");
+            CreateBtn_Curd("UserMg", "用户", "Users");
+            CreateBtn_Other("Auth","UserMg", "用户授权", 4, "fa fa-cog",null,"Users/Auth");
+            CreateBtn_Other("ResetPassword","UserMg", "重置密码", 5, "fa fa-lock", "btnResetPwd", "Users/ResetPassword");
+            CreateBtn_Other("ResetLock","UserMg", "解除登陆锁定", 5, "fa fa-unlock", "btnResetLock", "Users/ResetLock");
+
+            CreateMenu("StateMg", "SystemMg", "系统字典信息管理", 3,"SysStates", "BaseSystem", "", "fa fa-book");
+            CreateBtn_Curd("StateMg", "字典", "States");
+
+            CreateMenu("SettingMg", "SystemMg", "系统配置信息管理", 4,"SysSettings", "BaseSystem", "", "fa fa-cog");
+            CreateBtn_Query("SettingMg");
+            CreateBtn_Update("配置", "SettingMg", 2, "Settings");
+
+
+
+            CreateMenu("HelpMg", "SystemMg", "系统帮助信息管理", 5, "SysHelps", "BaseSystem", "", "fa fa-question");
+            CreateBtn_Curd("HelpMg", "帮助", "Helps");
+
+            CreateMenu("FunctionMg", "SystemMg", "功能菜单管理", 6, "SysFunctions", "BaseSystem", "", "fa fa-server");
+            CreateBtn_Curd("FunctionMg", "菜单", "Functions");
+            CreateBtn_Other("MoveUp", "FunctionMg", "上移菜单", 4, "fa fa-arrow-up", "btnMoveUp", "Functions/MoveUp");
+            CreateBtn_Other("MoveDown", "FunctionMg", "下移菜单", 5, "fa fa-arrow-down", "btnMoveDown", "Functions/MoveDown");
+            CreateBtn_Other("Refresh", "FunctionMg", "刷新菜单", 6, "fa fa-retweet", "btnRefresh", "Functions/Refresh");
+
+            CreateMenu("LogMg", "SystemMg", "系统日志管理", 7,"SysLogs", "BaseSystem", "", "fa fa-list-alt");
+            CreateBtn_Query("LogMg");
+
+            
+            
+            CreateMenu("UserHelpInfo", "HTSystem", "系统帮助信息", 101, "Index", "Help", "", "fa fa-question");
+            // isShow is false, so this becomes a hidden type-9 menu; its url is passed as null, so
+            // CreateMenu builds it as "/" from the empty controller and action.
+            CreateMenu("UserSysSetting", "HTSystem", "用户配置", 102, "", "", "", "fa fa-cogs", "", null, true, false);
+            // isShow is false, so these become hidden type-9 buttons whose url stays the full API
+            // route.
+            CreateBtn_Other("LoginImage", "UserSysSetting", "配置登陆页背景", 1, "fa fa-cog", "_Admin_btnLoginImage", "Settings/LoginImage", false);
+            CreateBtn_Other("HomeImage", "UserSysSetting", "配置主页背景", 2, "fa fa-cog", "_Admin_btnHomeImage", "Settings/HomeImage", false);
+            CreateBtn_Other("RefreshCache", "UserSysSetting", "刷新缓存", 3, "fa fa-recycle", "_Admin_btnCache", "Settings/CacheRefresh", false);
+            CreateBtn_Other("RefreshLang", "UserSysSetting", "刷新语言包", 4, "fa fa-recycle", "_Admin_btnLang", "Settings/LangRefresh", false);
+
+        }
+
+        #endregion
+
+        #region 基础方法调用
+
+        /// <summary>
+        /// Adds the hidden Query button plus Create, Update and Delete at sorts 1 to 3. url is the
+        /// API service name; when it is null, the parent's FunctionNo is used instead.
+        /// </summary>
+        private void CreateBtn_Curd(string parentNo, string funName,string url = null)
+        {
+            CreateBtn_Query(parentNo);
+            CreateBtn_Create(funName, parentNo, 1, url);
+            CreateBtn_Update(funName, parentNo, 2, url);
+            CreateBtn_Delete(funName, parentNo, 3,url);
+        }
+
+        /// <summary>
+        /// The default script is "btn"+funNo, and the default url is parent/funNo. isApiUrl
+        /// prefixes "/api/services/app/" to whichever url results. isShow false stores a hidden
+        /// type-9 row instead of a type-3 button.
+        /// </summary>
+        private void CreateBtn_Other(string funNo, string parentNo, string funName, int sort,string icon = "far fa-plus-square", string script = null, string url = null, bool isShow = true, bool isApiUrl = true)
+        {
+            script = script ?? $"btn{funNo}";
+            url = url ?? $"{parentNo}/{funNo}";
+            url = isApiUrl? $"/api/services/app/{url}": url;
+
+            if (isShow)
+            {
+                CreateBtn(funNo, parentNo, funName, sort, url, icon, script);
+            }
+            else
+            {
+                CreateBtn_NotShow(funNo, parentNo, funName, sort, icon, script, url);
+            }
+        }
+
+        /// <summary>
+        /// Type 1 is a visible catalog and type 9 is hidden. Note the argument order: c and s map
+        /// to the class and script parameters.
+        /// </summary>
+        private void CreateCatalog(string funNo, string parentNo, string funName, int sort, string icon = "fa fa-indent", string s = "", string c= "",bool auth = true,bool isShow = true)
+        {
+            if (isShow)
+            {
+                CreateFunctions(funNo, funName, parentNo, 1, "", "", "", icon, sort, c, s,auth);
+            }
+            else
+            {
+                CreateCatalog_NotShow(funNo, parentNo, funName, sort, icon, c, s, auth);
+            }
+        }
+
+        /// <summary>
+        /// Type 2 is a visible menu. When url is null, it is built as controller/action.
+        /// </summary>
+        private void CreateMenu(string funNo, string parentNo, string funName, int sort, string  action, string  controller, string s = "", string icon = "fa fa-bullseye", string c = "", string url = null, bool auth = true, bool isShow = true)
+        {
+            url = url ?? $"{controller}/{action}";
+
+            if (isShow)
+            {
+                CreateFunctions(funNo, funName, parentNo, 2, action, controller,url , icon, sort, c, s, auth);
+            }
+            else
+            {
+                CreateMenu_NotShow(funNo, parentNo, funName, sort, icon,action,controller,url, c, s, auth);
+            }
+        }
+
+        private void CreateBtn_Query(string parentNo,int sort = 0)
+        {
+            CreateBtn_NotShow("Query", parentNo, "查看页面", sort,"fa fa-eye","btnQuery");
+        }
+
+        private void CreateBtn_Create(string funName, string parentNo, int sort = 1, string url = null)
+        {
+            url = url ?? parentNo;
+            CreateBtn("Create", parentNo, $"添加{funName}", sort, $"/api/services/app/{url}/Create","far fa-plus-square","_btnCreate");
+        }
+
+        private void CreateBtn_Update(string funName, string parentNo, int sort = 2, string url = null)
+        {
+            url = url ?? parentNo;
+            CreateBtn("Update", parentNo, $"修改{funName}", sort, $"/api/services/app/{url}/Update","far fa-edit","btnUpdate");
+        }
+
+        private void CreateBtn_Delete(string funName, string parentNo, int sort = 3, string url = null)
+        {
+            url = url ?? parentNo;
+            CreateBtn("Delete", parentNo, $"删除{funName}", sort, $"/api/services/app/{url}/Delete","far fa-minus-square","btnDelete");
+        }
+
+        private void CreateBtn(string funNo, string parentNo, string funName, int sort, string url, string icon, string s,string c = "btn btn-default",string action = "", string controller = "",bool auth = true)
+        {
+            CreateFunctions(funNo, funName, parentNo, 3, action, controller, url, icon, sort, c, s, auth);
+        }
+
+        private void CreateCatalog_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string c = "",string s = "", bool auth = true)
+        {
+            CreateFunctions(funNo, funName, parentNo, 9, "", "", "", icon, sort, c, s, auth);
+        }
+
+        private void CreateMenu_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string action, string controller,string url = "", string c = "", string s = "", bool auth = true)
+        {
+            CreateFunctions(funNo, funName, parentNo, 9, action, controller, url, icon, sort, c, s, auth);
+        }
+
+        private void CreateBtn_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string s, string url = "", string c = "btn btn-default", string action = "", string controller = "", bool auth = true)
+        {
+            CreateFunctions(funNo, funName, parentNo, 9, action, controller, url, icon, sort, c, s, auth);
+        }
+
+        /// <summary>
+        /// Inserts a function row when no row with the same FunctionNo and ParentNo exists, then
+        /// always adds its permission constant. When path is empty, the permission name is the
+        /// parent's name plus "." plus funNo, for example Pages.SystemMg.UserMg.Create, and depth
+        /// is the parent's depth plus 1. The parent is looked up by FunctionNo alone, so the first
+        /// row with that number is used.
+        /// </summary>
+        private void CreateFunctions(string funNo, string funName, string parentNo, int funType, string action, string controller, string url, string icon, int sort, string @class, string script, bool auth = true, string path = "", int? depth = null)
+        {
+            SysFunction item = _context.SysFunctions.FirstOrDefault(e => e.FunctionNo == funNo && e.ParentNo == parentNo);
+            if (item == null)
+            {
+                var permissionName = path.Replace(",", ".");
+                if (string.IsNullOrEmpty(path))
+                {
+                    var parent = _context.SysFunctions.FirstOrDefault(f => f.FunctionNo == parentNo);
+                    if (parent != null)
+                    {
+                        permissionName = parent.PermissionName + "." + funNo;
+                        depth = depth ?? (parent.Depth + 1);
+                    }
+                    else
+                    {
+                        // Fires when a child is created before its parent, or when the parent
+                        // number is mistyped.
+                        throw new Exception($"未查询到父菜单【{funName}-No:{funNo}-ParentNo:{parentNo}】");
+                    }
+                }
+                url = url ?? controller + "/" + action;
+                item = new SysFunction()
+                {
+                    FunctionNo = funNo,
+                    ParentNo = parentNo,
+                    FunctionName = funName,
+                    PermissionName = permissionName,
+                    FunctionType = funType,
+                    Controller = controller,
+                    Action = action,
+                    Icon = icon,
+                    Sort = sort,
+                    Depth = depth.GetValueOrDefault(),
+                    Class = @class,
+                    Script = script,
+                    Url = url,
+                    NeedAuth = auth
+                };
+                _context.SysFunctions.Add(item);
+                _context.SaveChanges();
+            }
+
+
+            // The constant name is the permission name with its dots removed, for example
+            // PagesSystemMgUserMgCreate. A repeated name produces a duplicate const line, but the
+            // language entry is added only once.
+            string perr = item.PermissionName.Replace(".", "");
+
+            PermissionStr += "             public const string " + perr + " = \"" + item.PermissionName + "\";\r\n";
+            if (!LangList.Contains(perr))
+            {
+                LangList.Add(perr);
+                LangStr += "    <text name=\"" + perr + "\" value=\"" + item.FunctionName + "\" />\r\n";
+            }
+        }
+
+
+        #endregion
+
+        #region 检查权限配置和语言配置
+
+        private List<string> LangList { get; set; }
+
+        private string LangStr { get; set; }
+
+        private string PermissionStr { get; set; }
+
+        private void Write()
+        {
+
+            WritePermission();
+
+
+            WriteLang();
+        }
+
+        /// <summary>
+        /// Rewrites PermissionNames.cs in the Core project with every constant gathered in this
+        /// run. The file must already exist, because Truncate fails on a missing file.
+        /// </summary>
+        private void WritePermission()
+        {
+            if (string.IsNullOrEmpty(PermissionStr))
+            {
+                return;
+            }
+
+            try
+            {
+                string document = "namespace WeOnlineApp.Authorization\r\n";
+                document += "{\r\n";
+                document += "    public static class PermissionNames\r\n";
+                document += "    {\r\n";
+                document += PermissionStr;
+                document += "    }\r\n";
+                document += "}\r\n";
+                string filePath = Path.Combine(GetBasePath(), @"WeOnlineApp.Core\Authorization\PermissionNames.cs");
+                // The file is emptied first, then reopened and written, so none of the old content
+                // survives.
+                using (var fileInfo = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
+                {
+                    fileInfo.Close();
+                }
+                using (var fileInfo = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite))
+                {
+                    fileInfo.Seek(0, SeekOrigin.Begin);
+                    byte[] writer = Encoding.UTF8.GetBytes(document);
+                    fileInfo.Write(writer, 0, writer.Length);
+                    fileInfo.Flush();
+                }
+            }
+            catch (Exception er)
+            {
+                throw new Exception("Permission:" + er.Message);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the text between the START and END markers of the zh-Hans localization file
+        /// with the gathered text entries. It throws if either marker is missing.
+        /// </summary>
+        private void WriteLang()
+        {
+            if (string.IsNullOrEmpty(LangStr))
+            {
+                return;
+            }
+            LangStr += "\r\n";
+            try
+            {
+                string filePath = Path.Combine(GetBasePath(), @"WeOnlineApp.Web\Localization\SourceFiles\Iwb-zh-Hans.xml");
+                string strResult;
+                using (var fileInfo = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    fileInfo.Seek(0, SeekOrigin.Begin);
+                    byte[] reader = new byte[fileInfo.Length];
+                    fileInfo.Read(reader, 0, reader.Length);
+                    strResult = Encoding.UTF8.GetString(reader);
+
+                    string strStart = "<!--FUNCTION AND MENU NAME START-->";
+                    string strEnd = "<!--FUNCTION AND MENU NAME END-->";
+                    if (!string.IsNullOrEmpty(strResult) && strResult.Contains(strStart) && strResult.Contains(strEnd))
+                    {
+                        var start = strResult.IndexOf(strStart, 0, StringComparison.Ordinal) + strStart.Length;
+                        var end = strResult.IndexOf(strEnd, start, StringComparison.Ordinal);
+                        string str = strResult.Substring(start, end - start);
+                        // Replace swaps every occurrence of the old block text, not only the one
+                        // between the markers. If that block is empty, Replace throws, and the
+                        // error is rethrown as a Lang error.
+                        strResult = strResult.Replace(str, LangStr);
+                    }
+                    else
+                    {
+                        throw new Exception("Lang:语言配置信息没有生成！");
+                    }
+                }
+
+
+                if (!string.IsNullOrEmpty(strResult))
+                {
+                    using (var fileInfo = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
+                    {
+                        fileInfo.Close();
+                    }
+                    using (var fileInfo = new FileStream(filePath, FileMode.Append, FileAccess.Write))
+                    {
+                        byte[] writer = Encoding.UTF8.GetBytes(strResult);
+                        fileInfo.Seek(0, SeekOrigin.Begin);
+                        fileInfo.Write(writer, 0, writer.Length);
+                        fileInfo.Flush();
+                    }
+                }
+
+
+            }
+            catch (Exception er)
+            {
+                throw new Exception("Lang:" + er.Message);
+            }
+        }
+
+
+        /// <summary>
+        /// Walks up from the running binary's directory to the last "\We.AppOnline" segment, so the
+        /// source tree must sit on this machine with that folder name. When no such segment exists,
+        /// LastIndexOf returns -1 and Substring throws.
+        /// </summary>
+        private string GetBasePath()
+        {
+            var get = AppDomain.CurrentDomain.BaseDirectory;
+            return Path.Combine(get.Substring(0, get.LastIndexOf("\\We.AppOnline", StringComparison.Ordinal)), @"We.AppOnline\");
+        }
+        #endregion
+    }
+}
