@@ -1,4 +1,4 @@
-using IwbZero.Authorization.Base.SystemInfo;
+using CalrivexZero.Authorization.Base.SystemInfo;
 using System;
 using System.Collections.Generic;
 using System.IO;

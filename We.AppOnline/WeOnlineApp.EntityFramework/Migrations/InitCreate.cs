@@ -344,6 +344,22 @@ namespace WeOnlineApp.Migrations
                 {
                     { "DynamicFilter_CampInfo_SoftDelete", "EntityFramework.DynamicFilters.DynamicFilterDefinition" },
                 });
+            // The App* tables from Up go in the reverse of their creation order. With no foreign
+            // keys among them the order does not matter today, but keeping it reversed means Down
+            // still works if constraints are added later. Dropping deletes all data in these tables.
+            DropTable("dbo.AppTaskCorrect");
+            DropTable("dbo.AppTask");
+            DropTable("dbo.AppQuestionLog");
+            DropTable("dbo.AppQuestion");
+            DropTable("dbo.AppFile");
+            DropTable("dbo.AppFaceToken");
+            DropTable("dbo.AppExamRelease");
+            DropTable("dbo.AppExamRecord");
+            DropTable("dbo.AppExamQuestionDetail");
+            DropTable("dbo.AppExam");
+            DropTable("dbo.AppBankReleaseConut");
+            DropTable("dbo.AppBank");
+            DropTable("dbo.AppAttach");
         }
     }
 }

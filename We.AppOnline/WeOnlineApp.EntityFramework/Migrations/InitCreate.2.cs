@@ -355,27 +355,5 @@ namespace WeOnlineApp.Migrations
                 .PrimaryKey(t => t.TCId);
             
         }
-        
-        /// <summary>
-        /// Tables are dropped in the reverse of their creation order. With no foreign keys the
-        /// order does not matter today, but keeping it reversed means Down still works if
-        /// constraints are added later. Dropping deletes all data in these tables.
-        /// </summary>
-        public override void Down()
-        {
-            DropTable("dbo.AppTaskCorrect");
-            DropTable("dbo.AppTask");
-            DropTable("dbo.AppQuestionLog");
-            DropTable("dbo.AppQuestion");
-            DropTable("dbo.AppFile");
-            DropTable("dbo.AppFaceToken");
-            DropTable("dbo.AppExamRelease");
-            DropTable("dbo.AppExamRecord");
-            DropTable("dbo.AppExamQuestionDetail");
-            DropTable("dbo.AppExam");
-            DropTable("dbo.AppBankReleaseConut");
-            DropTable("dbo.AppBank");
-            DropTable("dbo.AppAttach");
-        }
     }
 }

@@ -1,5 +1,5 @@
 using System.Linq;
-using IwbZero.Authorization.Base.SystemInfo;
+using CalrivexZero.Authorization.Base.SystemInfo;
 using WeOnlineApp.EF;
 
 namespace WeOnlineApp.SeedData

@@ -1,5 +1,4 @@
 using WeOnlineApp.EF;
-using WeOnlineApp.Utility.Text;
 
 
 namespace WeOnlineApp.SeedData

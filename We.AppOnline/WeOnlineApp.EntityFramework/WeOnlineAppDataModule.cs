@@ -1,12 +1,12 @@
 using System.Reflection;
 using Abp.Modules;
-using IwbZero;
+using CalrivexZero;
 using System.Data.Entity;
 using WeOnlineApp.EF;
 
 namespace WeOnlineApp
 {
-    [DependsOn(typeof(IwbZeroEfModule),typeof(WeOnlineAppCoreModule))]
+    [DependsOn(typeof(CalrivexZeroEfModule),typeof(WeOnlineAppCoreModule))]
     public class WeOnlineAppDataModule : AbpModule
     {
         public override void PreInitialize()

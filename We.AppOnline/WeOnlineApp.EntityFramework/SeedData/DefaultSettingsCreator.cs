@@ -1,6 +1,6 @@
 using Abp.Localization;
 using System.Linq;
-using IwbZero.Authorization.Base.SystemInfo;
+using CalrivexZero.Authorization.Base.SystemInfo;
 using WeOnlineApp.EF;
 
 namespace WeOnlineApp.SeedData

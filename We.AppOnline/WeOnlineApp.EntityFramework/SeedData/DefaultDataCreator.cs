@@ -1,4 +1,4 @@
-using IwbZero.ToolCommon.StringModel;
+using CalrivexZero.ToolCommon.StringModel;
 using System.Linq;
 using WeOnlineApp.Basic;
 using WeOnlineApp.Configuration;
@@ -87,10 +87,10 @@ namespace WeOnlineApp.SeedData
 
             // Ancestor path for the children of scYl: root id, then scYl. The full path for each
             // child adds its own id.
-            string path = IwbConsts.SubjectCategoryRootNo + "," + scYl;
+            string path = CalrivexConsts.SubjectCategoryRootNo + "," + scYl;
 
-            SubjectCategoryCreate(IwbConsts.SubjectCategoryRootNo, null, "根节点");
-            SubjectCategoryCreate(scYl, IwbConsts.SubjectCategoryRootNo, "综合演练", path);
+            SubjectCategoryCreate(CalrivexConsts.SubjectCategoryRootNo, null, "根节点");
+            SubjectCategoryCreate(scYl, CalrivexConsts.SubjectCategoryRootNo, "综合演练", path);
             SubjectCategoryCreate(scHz, scYl, "高层火灾", path+","+ scHz);
             SubjectCategoryCreate(scTd, scYl, "大面积停电", path + "," + scTd);
             SubjectCategoryCreate(scGj, scYl, "轨交大客流", path + "," + scGj);
