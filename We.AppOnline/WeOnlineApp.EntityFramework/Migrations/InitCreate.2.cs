@@ -6,10 +6,10 @@ namespace WeOnlineApp.Migrations
     public partial class InitCreate : DbMigration
     {
         /// <summary>
-        /// The Guid keys are created with identity: true, which on SQL Server makes the database
-        /// fill them with newsequentialid() when the insert leaves them empty. No foreign keys or
-        /// indexes are created anywhere, so all links between tables are kept by application code
-        /// alone.
+        /// The App* tables' Guid keys are created with identity: true, which on SQL Server makes the
+        /// database fill them with newsequentialid() when the insert leaves them empty. The App*
+        /// tables get no foreign keys or indexes, so the links between them are kept by
+        /// application code alone.
         /// </summary>
         public override void Up()
         {
@@ -354,6 +354,591 @@ namespace WeOnlineApp.Migrations
                     })
                 .PrimaryKey(t => t.TCId);
             
+            // The platform's own tables, with their keys, foreign keys and indexes: the reverse of
+            // what Down removes.
+            CreateTable(
+                "dbo.Train_CampInfos",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        SubjectType = c.String(maxLength: 128),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .ForeignKey("dbo.Base_SubjectCategories", t => t.SubjectType)
+                .Index(t => t.SubjectType)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_Users",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        UserType = c.Int(nullable: false),
+                        AccountType = c.Int(nullable: false),
+                        TenantId = c.Int(),
+                        UserName = c.String(maxLength: 256),
+                        NormalizedUserName = c.String(),
+                        EmailAddress = c.String(maxLength: 256),
+                        NormalizedEmailAddress = c.String(),
+                        PhoneNumber = c.String(maxLength: 32),
+                        IsEmailConfirmed = c.Boolean(nullable: false),
+                        IsActive = c.Boolean(nullable: false),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.UserName)
+                .Index(t => t.UserType)
+                .Index(t => t.AccountType)
+                .Index(t => t.TenantId)
+                .Index(t => t.EmailAddress)
+                .Index(t => t.PhoneNumber)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_UserClaims",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        UserId = c.Long(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.UserId)
+                .Index(t => t.TenantId)
+                .Index(t => t.UserId);
+            
+            CreateTable(
+                "dbo.Sys_UserLogins",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        UserId = c.Long(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.UserId)
+                .Index(t => t.TenantId)
+                .Index(t => t.UserId);
+            
+            CreateTable(
+                "dbo.Sys_UserRoles",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        UserId = c.Long(nullable: false),
+                        RoleId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.UserId)
+                .Index(t => t.TenantId)
+                .Index(t => t.UserId);
+            
+            CreateTable(
+                "dbo.Sys_Settings",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        Name = c.String(maxLength: 256),
+                        UserId = c.Long(),
+                        Value = c.String(),
+                        DisplayName = c.String(),
+                        Type = c.Int(),
+                        Description = c.String(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.UserId)
+                .Index(t => new { t.TenantId, t.Name, t.UserId });
+            
+            CreateTable(
+                "dbo.Base_SubjectCategories",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        ParentNo = c.String(maxLength: 128),
+                        CategoryName = c.String(),
+                        CategoryPath = c.String(),
+                        Sort = c.Int(nullable: false),
+                        Description = c.String(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .ForeignKey("dbo.Base_SubjectCategories", t => t.ParentNo)
+                .Index(t => t.ParentNo)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_CampPlayInfos",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        CampNo = c.String(maxLength: 128),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampInfos", t => t.CampNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .Index(t => t.CampNo)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_CampPlayLogs",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CampNo = c.String(maxLength: 128),
+                        PlayNo = c.String(maxLength: 128),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampPlayInfos", t => t.PlayNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .Index(t => t.CampNo)
+                .Index(t => t.PlayNo)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_CampPlayScores",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CampNo = c.String(maxLength: 128),
+                        PlayNo = c.String(maxLength: 128),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampPlayInfos", t => t.PlayNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .Index(t => t.CampNo)
+                .Index(t => t.PlayNo)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_CampPlayUsers",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CampNo = c.String(maxLength: 128),
+                        PlayNo = c.String(maxLength: 128),
+                        PlayUserId = c.Long(nullable: false),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampPlayInfos", t => t.PlayNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.PlayUserId)
+                .Index(t => t.CampNo)
+                .Index(t => t.PlayNo)
+                .Index(t => t.PlayUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_CampSceneMaps",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CampNo = c.String(maxLength: 128),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampInfos", t => t.CampNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .Index(t => t.CampNo)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_Permissions",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        Name = c.String(),
+                        IsGranted = c.Boolean(nullable: false),
+                        Master = c.Int(nullable: false),
+                        MasterValue = c.String(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId);
+            
+            CreateTable(
+                "dbo.Sys_Notifications",
+                c => new
+                    {
+                        Id = c.Guid(nullable: false),
+                        NotificationName = c.String(nullable: false, maxLength: 96),
+                        Data = c.String(maxLength: 1048576),
+                        DataTypeName = c.String(maxLength: 512),
+                        EntityTypeName = c.String(maxLength: 250),
+                        EntityTypeAssemblyQualifiedName = c.String(maxLength: 512),
+                        EntityId = c.String(maxLength: 96),
+                        Severity = c.Byte(nullable: false),
+                        UserIds = c.String(maxLength: 131072),
+                        ExcludedUserIds = c.String(maxLength: 131072),
+                        TenantIds = c.String(maxLength: 131072),
+                        TargetNotifiers = c.String(maxLength: 1024),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            CreateTable(
+                "dbo.Sys_NotificationSubscriptions",
+                c => new
+                    {
+                        Id = c.Guid(nullable: false),
+                        TenantId = c.Int(),
+                        UserId = c.Long(nullable: false),
+                        NotificationName = c.String(maxLength: 96),
+                        EntityTypeName = c.String(maxLength: 250),
+                        EntityId = c.String(maxLength: 96),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId)
+                .Index(t => new { t.NotificationName, t.EntityTypeName, t.EntityId, t.UserId });
+            
+            CreateTable(
+                "dbo.Train_QuestionAnswerInfos",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        QuestionNo = c.String(maxLength: 128),
+                        AnswerNo = c.String(maxLength: 128),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .ForeignKey("dbo.Train_QuestionAnswerInfos", t => t.AnswerNo)
+                .ForeignKey("dbo.Train_QuestionInfos", t => t.QuestionNo)
+                .Index(t => t.AnswerNo)
+                .Index(t => t.QuestionNo)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Train_QuestionInfos",
+                c => new
+                    {
+                        Id = c.String(nullable: false, maxLength: 128),
+                        SubjectCategoryNo = c.String(maxLength: 128),
+                        CampNo = c.String(maxLength: 128),
+                        IsFavorite = c.Boolean(nullable: false),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Train_CampInfos", t => t.CampNo)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .ForeignKey("dbo.Base_SubjectCategories", t => t.SubjectCategoryNo)
+                .Index(t => t.SubjectCategoryNo)
+                .Index(t => t.CampNo)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_Roles",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        RoleType = c.Int(nullable: false),
+                        AccountType = c.Int(nullable: false),
+                        TenantId = c.Int(),
+                        Name = c.String(maxLength: 32),
+                        DisplayName = c.String(),
+                        IsStatic = c.Boolean(nullable: false),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.TenantId)
+                .Index(t => t.Name)
+                .Index(t => t.RoleType)
+                .Index(t => t.AccountType)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_RoleClaims",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        RoleId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Roles", t => t.RoleId)
+                .Index(t => t.TenantId)
+                .Index(t => t.RoleId);
+            
+            CreateTable(
+                "dbo.Sys_AppGuids",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        IdType = c.Short(nullable: false),
+                        LastId = c.Int(nullable: false),
+                        Step = c.Short(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.IdType);
+            
+            CreateTable(
+                "dbo.Sys_AttachFiles",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        TenantId = c.Int(nullable: false),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.TenantId)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_Functions",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        FunctionNo = c.String(maxLength: 64),
+                        ParentNo = c.String(),
+                        FunctionName = c.String(),
+                        PermissionName = c.String(maxLength: 256),
+                        FunctionType = c.Int(nullable: false),
+                        Controller = c.String(),
+                        Action = c.String(),
+                        Icon = c.String(),
+                        Sort = c.Int(nullable: false),
+                        Depth = c.Int(nullable: false),
+                        Class = c.String(),
+                        Script = c.String(),
+                        Url = c.String(),
+                        NeedAuth = c.Boolean(nullable: false),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.FunctionNo)
+                .Index(t => t.PermissionName)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_SysHelps",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_AuditLogs",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(nullable: false),
+                        UserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId)
+                .Index(t => t.UserId);
+            
+            CreateTable(
+                "dbo.Sys_States",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        StateNo = c.String(),
+                        StateName = c.String(),
+                        TableName = c.String(),
+                        ColumnName = c.String(),
+                        CodeValue = c.String(),
+                        DisplayValue = c.String(),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_NotificationTenants",
+                c => new
+                    {
+                        Id = c.Guid(nullable: false),
+                        TenantId = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId);
+            
+            CreateTable(
+                "dbo.Sys_Tenants",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        TenancyName = c.String(),
+                        Name = c.String(),
+                        ConnectionString = c.String(),
+                        IsDeleted = c.Boolean(nullable: false),
+                        DeleterUserId = c.Long(),
+                        DeletionTime = c.DateTime(),
+                        LastModificationTime = c.DateTime(),
+                        LastModifierUserId = c.Long(),
+                        CreationTime = c.DateTime(nullable: false),
+                        CreatorUserId = c.Long(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Sys_Users", t => t.CreatorUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.DeleterUserId)
+                .ForeignKey("dbo.Sys_Users", t => t.LastModifierUserId)
+                .Index(t => t.IsDeleted)
+                .Index(t => t.DeleterUserId)
+                .Index(t => t.LastModifierUserId)
+                .Index(t => t.CreatorUserId);
+            
+            CreateTable(
+                "dbo.Sys_UserAccounts",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        IsDeleted = c.Boolean(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.IsDeleted);
+            
+            CreateTable(
+                "dbo.Sys_UserLoginAttempts",
+                c => new
+                    {
+                        Id = c.Long(nullable: false, identity: true),
+                        TenantId = c.Int(),
+                        TenancyName = c.String(maxLength: 64),
+                        UserId = c.Long(),
+                        UserNameOrEmailAddress = c.String(maxLength: 256),
+                        Result = c.Byte(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId)
+                .Index(t => new { t.UserId, t.TenantId })
+                .Index(t => new { t.TenancyName, t.UserNameOrEmailAddress, t.Result });
+            
+            CreateTable(
+                "dbo.Sys_NotificationUsers",
+                c => new
+                    {
+                        Id = c.Guid(nullable: false),
+                        TenantId = c.Int(),
+                        UserId = c.Long(nullable: false),
+                        State = c.Int(nullable: false),
+                        CreationTime = c.DateTime(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .Index(t => t.TenantId)
+                .Index(t => new { t.UserId, t.State, t.CreationTime });
         }
     }
 }

@@ -345,7 +345,7 @@ namespace WeOnlineApp.SeedData
                 document += PermissionStr;
                 document += "    }\r\n";
                 document += "}\r\n";
-                string filePath = Path.Combine(GetBasePath(), @"WeOnlineApp.Core\Authorization\PermissionNames.cs");
+                string filePath = Path.Combine(GetBasePath(), "WeOnlineApp.Core", "Authorization", "PermissionNames.cs");
                 // The file is emptied first, then reopened and written, so none of the old content
                 // survives.
                 using (var fileInfo = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
@@ -379,7 +379,7 @@ namespace WeOnlineApp.SeedData
             LangStr += "\r\n";
             try
             {
-                string filePath = Path.Combine(GetBasePath(), @"WeOnlineApp.Web\Localization\SourceFiles\Iwb-zh-Hans.xml");
+                string filePath = Path.Combine(GetBasePath(), "WeOnlineApp.Web", "Localization", "SourceFiles", "Iwb-zh-Hans.xml");
                 string strResult;
                 using (var fileInfo = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
@@ -394,11 +394,9 @@ namespace WeOnlineApp.SeedData
                     {
                         var start = strResult.IndexOf(strStart, 0, StringComparison.Ordinal) + strStart.Length;
                         var end = strResult.IndexOf(strEnd, start, StringComparison.Ordinal);
-                        string str = strResult.Substring(start, end - start);
-                        // Replace swaps every occurrence of the old block text, not only the one
-                        // between the markers. If that block is empty, Replace throws, and the
-                        // error is rethrown as a Lang error.
-                        strResult = strResult.Replace(str, LangStr);
+                        // Only the text between the markers is replaced, even when it is empty or
+                        // appears elsewhere in the file too.
+                        strResult = strResult.Substring(0, start) + LangStr + strResult.Substring(end);
                     }
                     else
                     {
@@ -432,14 +430,16 @@ namespace WeOnlineApp.SeedData
 
 
         /// <summary>
-        /// Walks up from the running binary's directory to the last "\We.AppOnline" segment, so the
-        /// source tree must sit on this machine with that folder name. When no such segment exists,
-        /// LastIndexOf returns -1 and Substring throws.
+        /// Walks up from the running binary's directory to the last We.AppOnline folder (the
+        /// platform's separator, then "We.AppOnline"), so the source tree must sit on this machine
+        /// with that folder name. When no such segment exists, LastIndexOf returns -1 and Substring
+        /// throws.
         /// </summary>
         private string GetBasePath()
         {
             var get = AppDomain.CurrentDomain.BaseDirectory;
-            return Path.Combine(get.Substring(0, get.LastIndexOf("\\We.AppOnline", StringComparison.Ordinal)), @"We.AppOnline\");
+            var folder = Path.DirectorySeparatorChar + "We.AppOnline";
+            return Path.Combine(get.Substring(0, get.LastIndexOf(folder, StringComparison.Ordinal)), "We.AppOnline" + Path.DirectorySeparatorChar);
         }
         #endregion
     }

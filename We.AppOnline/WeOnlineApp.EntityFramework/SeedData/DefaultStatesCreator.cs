@@ -91,7 +91,9 @@ namespace WeOnlineApp.SeedData
         /// </summary>
         private void CreateState(string name, string t, string c, int v, string d)
         {
-            if (_context.SysStates.Any(s => s.TableName == t && s.ColumnName == c && s.CodeValue == $"{v}"))
+            // The text is made before the query: LINQ to Entities can't translate string.Format.
+            var code = $"{v}";
+            if (_context.SysStates.Any(s => s.TableName == t && s.ColumnName == c && s.CodeValue == code))
             {
                 return;
             }

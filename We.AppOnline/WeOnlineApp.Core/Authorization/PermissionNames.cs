@@ -1,0 +1,72 @@
+namespace WeOnlineApp.Authorization
+{
+    public static class PermissionNames
+    {
+             public const string Pages = "Pages";
+             public const string PagesTrainMg = "Pages.TrainMg";
+             public const string PagesTrainMgCampMg = "Pages.TrainMg.CampMg";
+             public const string PagesTrainMgCampMgQuery = "Pages.TrainMg.CampMg.Query";
+             public const string PagesTrainMgCampMgCreate = "Pages.TrainMg.CampMg.Create";
+             public const string PagesTrainMgCampMgUpdate = "Pages.TrainMg.CampMg.Update";
+             public const string PagesTrainMgCampMgDelete = "Pages.TrainMg.CampMg.Delete";
+             public const string PagesTrainMgCampMgAttach = "Pages.TrainMg.CampMg.Attach";
+             public const string PagesTrainMgCampMgTag = "Pages.TrainMg.CampMg.Tag";
+             public const string PagesTrainMgCampMgDetailMg = "Pages.TrainMg.CampMg.DetailMg";
+             public const string PagesTrainMgCampMgChangeState = "Pages.TrainMg.CampMg.ChangeState";
+             public const string PagesBasicMg = "Pages.BasicMg";
+             public const string PagesBasicMgSubjectCategoryMg = "Pages.BasicMg.SubjectCategoryMg";
+             public const string PagesBasicMgSubjectCategoryMgQuery = "Pages.BasicMg.SubjectCategoryMg.Query";
+             public const string PagesBasicMgSubjectCategoryMgCreate = "Pages.BasicMg.SubjectCategoryMg.Create";
+             public const string PagesBasicMgSubjectCategoryMgUpdate = "Pages.BasicMg.SubjectCategoryMg.Update";
+             public const string PagesBasicMgSubjectCategoryMgDelete = "Pages.BasicMg.SubjectCategoryMg.Delete";
+             public const string PagesSystemMg = "Pages.SystemMg";
+             public const string PagesSystemMgTenantMg = "Pages.SystemMg.TenantMg";
+             public const string PagesSystemMgTenantMgQuery = "Pages.SystemMg.TenantMg.Query";
+             public const string PagesSystemMgTenantMgCreate = "Pages.SystemMg.TenantMg.Create";
+             public const string PagesSystemMgTenantMgUpdate = "Pages.SystemMg.TenantMg.Update";
+             public const string PagesSystemMgTenantMgDelete = "Pages.SystemMg.TenantMg.Delete";
+             public const string PagesSystemMgRoleMg = "Pages.SystemMg.RoleMg";
+             public const string PagesSystemMgRoleMgQuery = "Pages.SystemMg.RoleMg.Query";
+             public const string PagesSystemMgRoleMgCreate = "Pages.SystemMg.RoleMg.Create";
+             public const string PagesSystemMgRoleMgUpdate = "Pages.SystemMg.RoleMg.Update";
+             public const string PagesSystemMgRoleMgDelete = "Pages.SystemMg.RoleMg.Delete";
+             public const string PagesSystemMgRoleMgAuth = "Pages.SystemMg.RoleMg.Auth";
+             public const string PagesSystemMgUserMg = "Pages.SystemMg.UserMg";
+             public const string PagesSystemMgUserMgQuery = "Pages.SystemMg.UserMg.Query";
+             public const string PagesSystemMgUserMgCreate = "Pages.SystemMg.UserMg.Create";
+             public const string PagesSystemMgUserMgUpdate = "Pages.SystemMg.UserMg.Update";
+             public const string PagesSystemMgUserMgDelete = "Pages.SystemMg.UserMg.Delete";
+             public const string PagesSystemMgUserMgAuth = "Pages.SystemMg.UserMg.Auth";
+             public const string PagesSystemMgUserMgResetPassword = "Pages.SystemMg.UserMg.ResetPassword";
+             public const string PagesSystemMgUserMgResetLock = "Pages.SystemMg.UserMg.ResetLock";
+             public const string PagesSystemMgStateMg = "Pages.SystemMg.StateMg";
+             public const string PagesSystemMgStateMgQuery = "Pages.SystemMg.StateMg.Query";
+             public const string PagesSystemMgStateMgCreate = "Pages.SystemMg.StateMg.Create";
+             public const string PagesSystemMgStateMgUpdate = "Pages.SystemMg.StateMg.Update";
+             public const string PagesSystemMgStateMgDelete = "Pages.SystemMg.StateMg.Delete";
+             public const string PagesSystemMgSettingMg = "Pages.SystemMg.SettingMg";
+             public const string PagesSystemMgSettingMgQuery = "Pages.SystemMg.SettingMg.Query";
+             public const string PagesSystemMgSettingMgUpdate = "Pages.SystemMg.SettingMg.Update";
+             public const string PagesSystemMgHelpMg = "Pages.SystemMg.HelpMg";
+             public const string PagesSystemMgHelpMgQuery = "Pages.SystemMg.HelpMg.Query";
+             public const string PagesSystemMgHelpMgCreate = "Pages.SystemMg.HelpMg.Create";
+             public const string PagesSystemMgHelpMgUpdate = "Pages.SystemMg.HelpMg.Update";
+             public const string PagesSystemMgHelpMgDelete = "Pages.SystemMg.HelpMg.Delete";
+             public const string PagesSystemMgFunctionMg = "Pages.SystemMg.FunctionMg";
+             public const string PagesSystemMgFunctionMgQuery = "Pages.SystemMg.FunctionMg.Query";
+             public const string PagesSystemMgFunctionMgCreate = "Pages.SystemMg.FunctionMg.Create";
+             public const string PagesSystemMgFunctionMgUpdate = "Pages.SystemMg.FunctionMg.Update";
+             public const string PagesSystemMgFunctionMgDelete = "Pages.SystemMg.FunctionMg.Delete";
+             public const string PagesSystemMgFunctionMgMoveUp = "Pages.SystemMg.FunctionMg.MoveUp";
+             public const string PagesSystemMgFunctionMgMoveDown = "Pages.SystemMg.FunctionMg.MoveDown";
+             public const string PagesSystemMgFunctionMgRefresh = "Pages.SystemMg.FunctionMg.Refresh";
+             public const string PagesSystemMgLogMg = "Pages.SystemMg.LogMg";
+             public const string PagesSystemMgLogMgQuery = "Pages.SystemMg.LogMg.Query";
+             public const string PagesUserHelpInfo = "Pages.UserHelpInfo";
+             public const string PagesUserSysSetting = "Pages.UserSysSetting";
+             public const string PagesUserSysSettingLoginImage = "Pages.UserSysSetting.LoginImage";
+             public const string PagesUserSysSettingHomeImage = "Pages.UserSysSetting.HomeImage";
+             public const string PagesUserSysSettingRefreshCache = "Pages.UserSysSetting.RefreshCache";
+             public const string PagesUserSysSettingRefreshLang = "Pages.UserSysSetting.RefreshLang";
+    }
+}
