@@ -85,18 +85,18 @@ namespace WeOnlineApp.SeedData
             scPj = GetNo(DataLibType.SubjectCategory);
             scWhp = GetNo(DataLibType.SubjectCategory);
 
-            // Ancestor path for the children of scYl: root id, then scYl. The full path for each
-            // child adds its own id.
+            // Each node is given its parent's path: the root's is its id, and the children of scYl
+            // get the root id, then scYl. SubjectCategoryCreate adds the node's own id.
             string path = CalrivexConsts.SubjectCategoryRootNo + "," + scYl;
 
             SubjectCategoryCreate(CalrivexConsts.SubjectCategoryRootNo, null, "根节点");
-            SubjectCategoryCreate(scYl, CalrivexConsts.SubjectCategoryRootNo, "综合演练", path);
-            SubjectCategoryCreate(scHz, scYl, "高层火灾", path+","+ scHz);
-            SubjectCategoryCreate(scTd, scYl, "大面积停电", path + "," + scTd);
-            SubjectCategoryCreate(scGj, scYl, "轨交大客流", path + "," + scGj);
-            SubjectCategoryCreate(scFx, scYl, "防台防汛", path + "," + scFx);
-            SubjectCategoryCreate(scPj, scYl, "飞机迫降", path + "," + scPj);
-            SubjectCategoryCreate(scWhp, scYl, "危化品事故", path + "," + scWhp);
+            SubjectCategoryCreate(scYl, CalrivexConsts.SubjectCategoryRootNo, "综合演练", CalrivexConsts.SubjectCategoryRootNo);
+            SubjectCategoryCreate(scHz, scYl, "高层火灾", path);
+            SubjectCategoryCreate(scTd, scYl, "大面积停电", path);
+            SubjectCategoryCreate(scGj, scYl, "轨交大客流", path);
+            SubjectCategoryCreate(scFx, scYl, "防台防汛", path);
+            SubjectCategoryCreate(scPj, scYl, "飞机迫降", path);
+            SubjectCategoryCreate(scWhp, scYl, "危化品事故", path);
 
         }
 
@@ -106,9 +106,8 @@ namespace WeOnlineApp.SeedData
             {
                 return;
             }
-            // CategoryPath is the parent path plus a comma plus the row's own id, or just the id
-            // when there is no path. Because of this, the second node's call passes path (which
-            // already ends in its own id) and gets that id appended a second time.
+            // CategoryPath is the parent's path plus a comma plus the row's own id, or just the id
+            // when there is no path.
             _context.SubjectCategoryInfos.Add(new SubjectCategoryInfo {Id = id, ParentNo = pId, CategoryName = name, CategoryPath = (pPath.IsNotEmpty() ? pPath + "," : "") + id, Sort = 0, Description = name});
             _context.SaveChanges();
         }
