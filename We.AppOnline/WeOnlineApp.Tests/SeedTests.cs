@@ -13,7 +13,7 @@ namespace WeOnlineApp.Tests
         /// <summary>
         /// Migrates and seeds a new host database through the module's CalrivexDbMigrator.
         /// </summary>
-        private static string MigrateHost(string database = null)
+        internal static string MigrateHost(string database = null)
         {
             database = database ?? TestStart.NewDatabase();
             using (var bootstrapper = TestStart.StartModule(database))

@@ -24,7 +24,7 @@ namespace WeOnlineApp.Question
     }
 
     /// <summary>
-    /// An answer to a question; AnswerNo names the answer it follows up.
+    /// An answer to a question; AnswerNo points at another answer of the same table.
     /// </summary>
     [Table("Train_QuestionAnswerInfos")]
     public class QuestionAnswerInfo : AuditedEntity<string, User>
