@@ -62,7 +62,11 @@ namespace SqlServerStandIn
             if (truncate.Success)
             {
                 var table = truncate.Groups[1].Value;
-                sql = $"DELETE FROM {table}; DELETE FROM sqlite_sequence WHERE name = '{table.Trim('[', ']')}'";
+                sql = $"DELETE FROM {table}; DELETE FROM sqlite_sequence WHERE name = @truncatedTable";
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "@truncatedTable";
+                parameter.Value = table.Trim('[', ']');
+                command.Parameters.Add(parameter);
             }
 
             command.CommandText = sql;
