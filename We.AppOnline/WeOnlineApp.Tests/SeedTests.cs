@@ -97,8 +97,8 @@ namespace WeOnlineApp.Tests
                 Assert.Equal("系统管理平台", context.Settings.Single(s => s.Name == "SYSTEMNAME").Value);
                 Assert.Equal(19, context.Settings.Count());
                 Assert.Equal(27, context.SysStates.Count());
-                // Grants are added again on each seed.
-                Assert.Equal(2 * 5 * context.SysFunctions.Count(), context.Permissions.Count());
+                // A grant that is there already is not added again.
+                Assert.Equal(5 * context.SysFunctions.Count(), context.Permissions.Count());
             }
         }
 
@@ -126,13 +126,15 @@ namespace WeOnlineApp.Tests
         }
 
         [Fact]
-        public void App_guid_counters_are_reset_to_their_start_values()
+        public void App_guid_counters_start_once_and_keep_their_last_id()
         {
             var database = MigrateHost();
             using (var context = new WeOnlineAppDbContext(database))
             {
                 new DefaultAppGuidsCreator(context).Create();
-                context.SysAppGuids.First(g => g.IdType == 0).LastId = 5;
+                Assert.Equal(new[] { "0:100000:1", "1:100000:1", "2:1000:1" },
+                    context.SysAppGuids.OrderBy(g => g.IdType).ToList().Select(g => $"{g.IdType}:{g.LastId}:{g.Step}"));
+                context.SysAppGuids.First(g => g.IdType == 0).LastId = 100005;
                 context.SaveChanges();
             }
 
@@ -143,7 +145,7 @@ namespace WeOnlineApp.Tests
 
             using (var context = new WeOnlineAppDbContext(database))
             {
-                Assert.Equal(new[] { "0:100000:1", "1:100000:1", "2:1000:1" },
+                Assert.Equal(new[] { "0:100005:1", "1:100000:1", "2:1000:1" },
                     context.SysAppGuids.OrderBy(g => g.IdType).ToList().Select(g => $"{g.IdType}:{g.LastId}:{g.Step}"));
             }
         }
@@ -173,13 +175,12 @@ namespace WeOnlineApp.Tests
             var shipped = File.ReadAllBytes(file);
             try
             {
-                // The old block's text also stands outside the markers, where it must stay.
-                File.WriteAllText(file, "<texts>\n<!--OLD-->\n<!--FUNCTION AND MENU NAME START-->OLD<!--FUNCTION AND MENU NAME END-->\n</texts>\n");
+                // The old block is a bare line break, which also stands outside the markers, where it must stay.
+                File.WriteAllText(file, "<texts>\n<!--FUNCTION AND MENU NAME START-->\n<!--FUNCTION AND MENU NAME END-->\n</texts>\n");
                 MigrateHost();
                 var text = File.ReadAllText(file);
-                Assert.StartsWith("<texts>\n<!--OLD-->\n<!--FUNCTION AND MENU NAME START-->\r\n\r\n    <text name=\"Pages\"", text);
+                Assert.StartsWith("<texts>\n<!--FUNCTION AND MENU NAME START-->\r\n\r\n    <text name=\"Pages\"", text);
                 Assert.EndsWith("/>\r\n\r\n<!--FUNCTION AND MENU NAME END-->\n</texts>\n", text);
-                Assert.DoesNotContain("START-->OLD", text);
             }
             finally
             {

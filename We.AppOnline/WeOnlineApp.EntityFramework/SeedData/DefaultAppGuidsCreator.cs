@@ -15,9 +15,7 @@ namespace WeOnlineApp.SeedData
 
         public void Create()
         {
-            // The table is emptied first, so the existence check below never finds a row and every
-            // run resets each counter to its start value.
-            ExecuteSql.TruncateTable(_context,"[dbo].[Sys_AppGuids]");
+            // Only missing counters are added; one already there keeps the last id it gave out.
 
             AddAppGuidIfNotExists(0,100000);
             AddAppGuidIfNotExists(1,100000);

@@ -53,8 +53,8 @@ namespace WeOnlineApp.SeedData
                 adminUser = _context.Users.Add(user);
                 _context.SaveChanges();
             }
-            // Grants run even when the user already exists, so each run adds another full set of
-            // permission rows.
+            // Grants run even when the user already exists, so functions added since the last run
+            // are granted too; a grant the user already has is not added again.
             AddUserPermission(adminUser.Id, null);
 
             var systemUser = _context.Users.FirstOrDefault(u => u.TenantId == null && u.UserName == "systemHost"); 
@@ -101,7 +101,7 @@ namespace WeOnlineApp.SeedData
 
                 
             }
-            // Like user grants, role grants are added again on every run.
+            // Like user grants, role grants run on every run and add only what is missing.
             AddRolePermission(adminRole.Id);
 
             //Admin user
@@ -157,15 +157,18 @@ namespace WeOnlineApp.SeedData
 
         /// <summary>
         /// A tenantId of 0 means the default tenant; pass null for host scope. Each active function
-        /// gets one granted row keyed by the user id as text.
+        /// gets one granted row keyed by the user id as text, unless the user has a row for it already.
         /// </summary>
         private void AddUserPermission(long userId,int? tenantId=0)
         {
             if (tenantId == 0) tenantId = DefaultTenantId;
+            var masterValue = userId + "";
+            var granted = _context.Permissions.Where(p => p.TenantId == tenantId && p.Master == (int)PermissionGrantedType.Racf && p.MasterValue == masterValue).Select(p => p.Name).ToList();
             //授权给系统主要用户/超管
                 var functions = _context.SysFunctions.Where(a => a.IsDeleted == false).OrderBy(a => a.CreationTime);
                 foreach (var f in functions)
                 {
+                    if (granted.Contains(f.PermissionName)) continue;
                     _context.Permissions.Add(new PermissionSetting
                     {
                         Name = f.PermissionName,
@@ -191,9 +194,12 @@ namespace WeOnlineApp.SeedData
             var functions = _context.SysFunctions.Where(a => a.IsDeleted == false).OrderBy(a => a.CreationTime);
 
             if (tenantId == 0) tenantId = DefaultTenantId;
+            var masterValue = roleId + "";
+            var granted = _context.Permissions.Where(p => p.TenantId == tenantId && p.Master == (int)PermissionGrantedType.Role && p.MasterValue == masterValue).Select(p => p.Name).ToList();
             //角色授权
             foreach (var f in functions)
             {
+                if (granted.Contains(f.PermissionName)) continue;
                 _context.Permissions.Add(new PermissionSetting
                 {
                     Name = f.PermissionName,
