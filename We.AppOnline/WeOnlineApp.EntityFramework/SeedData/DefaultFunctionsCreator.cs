@@ -36,7 +36,7 @@ namespace WeOnlineApp.SeedData
 
             // This root row's PermissionName is set directly to "Pages" by passing path; its depth
             // is 0 and it has no parent lookup.
-            CreateFunctions("HTSystem", "后台管理系统", "0", 1, "Index", "Home", "", "fas fa-home", 0, "", "", false, "Pages", 0);
+            CreateFunctions("HTSystem", "后台管理系统", "0", (int)PermissionType.Dir, "Index", "Home", "", "fas fa-home", 0, "", "", false, "Pages", 0);
 
             Camp();
 
@@ -166,35 +166,34 @@ namespace WeOnlineApp.SeedData
         }
 
         /// <summary>
-        /// Type 1 is a visible catalog and type 9 is hidden. Note the argument order: c and s map
-        /// to the class and script parameters.
+        /// A visible catalog is a Dir row; a hidden one is a None row.
         /// </summary>
-        private void CreateCatalog(string funNo, string parentNo, string funName, int sort, string icon = "fa fa-indent", string s = "", string c= "",bool auth = true,bool isShow = true)
+        private void CreateCatalog(string funNo, string parentNo, string funName, int sort, string icon = "fa fa-indent", string script = "", string @class= "",bool auth = true,bool isShow = true)
         {
             if (isShow)
             {
-                CreateFunctions(funNo, funName, parentNo, 1, "", "", "", icon, sort, c, s,auth);
+                CreateFunctions(funNo, funName, parentNo, (int)PermissionType.Dir, "", "", "", icon, sort, @class, script,auth);
             }
             else
             {
-                CreateCatalog_NotShow(funNo, parentNo, funName, sort, icon, c, s, auth);
+                CreateCatalog_NotShow(funNo, parentNo, funName, sort, icon, @class, script, auth);
             }
         }
 
         /// <summary>
-        /// Type 2 is a visible menu. When url is null, it is built as controller/action.
+        /// A visible menu is a Menu row. When url is null, it is built as controller/action.
         /// </summary>
-        private void CreateMenu(string funNo, string parentNo, string funName, int sort, string  action, string  controller, string s = "", string icon = "fa fa-bullseye", string c = "", string url = null, bool auth = true, bool isShow = true)
+        private void CreateMenu(string funNo, string parentNo, string funName, int sort, string  action, string  controller, string script = "", string icon = "fa fa-bullseye", string @class = "", string url = null, bool auth = true, bool isShow = true)
         {
             url = url ?? $"{controller}/{action}";
 
             if (isShow)
             {
-                CreateFunctions(funNo, funName, parentNo, 2, action, controller,url , icon, sort, c, s, auth);
+                CreateFunctions(funNo, funName, parentNo, (int)PermissionType.Menu, action, controller,url , icon, sort, @class, script, auth);
             }
             else
             {
-                CreateMenu_NotShow(funNo, parentNo, funName, sort, icon,action,controller,url, c, s, auth);
+                CreateMenu_NotShow(funNo, parentNo, funName, sort, icon,action,controller,url, @class, script, auth);
             }
         }
 
@@ -221,24 +220,24 @@ namespace WeOnlineApp.SeedData
             CreateBtn("Delete", parentNo, $"删除{funName}", sort, $"/api/services/app/{url}/Delete","far fa-minus-square","btnDelete");
         }
 
-        private void CreateBtn(string funNo, string parentNo, string funName, int sort, string url, string icon, string s,string c = "btn btn-default",string action = "", string controller = "",bool auth = true)
+        private void CreateBtn(string funNo, string parentNo, string funName, int sort, string url, string icon, string script,string @class = "btn btn-default",string action = "", string controller = "",bool auth = true)
         {
-            CreateFunctions(funNo, funName, parentNo, 3, action, controller, url, icon, sort, c, s, auth);
+            CreateFunctions(funNo, funName, parentNo, (int)PermissionType.Btn, action, controller, url, icon, sort, @class, script, auth);
         }
 
-        private void CreateCatalog_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string c = "",string s = "", bool auth = true)
+        private void CreateCatalog_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string @class = "",string script = "", bool auth = true)
         {
-            CreateFunctions(funNo, funName, parentNo, 9, "", "", "", icon, sort, c, s, auth);
+            CreateFunctions(funNo, funName, parentNo, (int)PermissionType.None, "", "", "", icon, sort, @class, script, auth);
         }
 
-        private void CreateMenu_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string action, string controller,string url = "", string c = "", string s = "", bool auth = true)
+        private void CreateMenu_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string action, string controller,string url = "", string @class = "", string script = "", bool auth = true)
         {
-            CreateFunctions(funNo, funName, parentNo, 9, action, controller, url, icon, sort, c, s, auth);
+            CreateFunctions(funNo, funName, parentNo, (int)PermissionType.None, action, controller, url, icon, sort, @class, script, auth);
         }
 
-        private void CreateBtn_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string s, string url = "", string c = "btn btn-default", string action = "", string controller = "", bool auth = true)
+        private void CreateBtn_NotShow(string funNo, string parentNo, string funName, int sort, string icon, string script, string url = "", string @class = "btn btn-default", string action = "", string controller = "", bool auth = true)
         {
-            CreateFunctions(funNo, funName, parentNo, 9, action, controller, url, icon, sort, c, s, auth);
+            CreateFunctions(funNo, funName, parentNo, (int)PermissionType.None, action, controller, url, icon, sort, @class, script, auth);
         }
 
         /// <summary>
@@ -295,13 +294,13 @@ namespace WeOnlineApp.SeedData
             // The constant name is the permission name with its dots removed, for example
             // PagesSystemMgUserMgCreate. A repeated name produces a duplicate const line, but the
             // language entry is added only once.
-            string perr = item.PermissionName.Replace(".", "");
+            string constName = item.PermissionName.Replace(".", "");
 
-            PermissionStr += "             public const string " + perr + " = \"" + item.PermissionName + "\";\r\n";
-            if (!LangList.Contains(perr))
+            PermissionStr += "             public const string " + constName + " = \"" + item.PermissionName + "\";\r\n";
+            if (!LangList.Contains(constName))
             {
-                LangList.Add(perr);
-                LangStr += "    <text name=\"" + perr + "\" value=\"" + item.FunctionName + "\" />\r\n";
+                LangList.Add(constName);
+                LangStr += "    <text name=\"" + constName + "\" value=\"" + item.FunctionName + "\" />\r\n";
             }
         }
 
@@ -348,16 +347,16 @@ namespace WeOnlineApp.SeedData
                 string filePath = Path.Combine(GetBasePath(), "WeOnlineApp.Core", "Authorization", "PermissionNames.cs");
                 // The file is emptied first, then reopened and written, so none of the old content
                 // survives.
-                using (var fileInfo = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
+                using (var fileStream = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
                 {
-                    fileInfo.Close();
+                    fileStream.Close();
                 }
-                using (var fileInfo = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite))
+                using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite))
                 {
-                    fileInfo.Seek(0, SeekOrigin.Begin);
-                    byte[] writer = Encoding.UTF8.GetBytes(document);
-                    fileInfo.Write(writer, 0, writer.Length);
-                    fileInfo.Flush();
+                    fileStream.Seek(0, SeekOrigin.Begin);
+                    byte[] bytes = Encoding.UTF8.GetBytes(document);
+                    fileStream.Write(bytes, 0, bytes.Length);
+                    fileStream.Flush();
                 }
             }
             catch (Exception er)
@@ -381,12 +380,12 @@ namespace WeOnlineApp.SeedData
             {
                 string filePath = Path.Combine(GetBasePath(), "WeOnlineApp.Web", "Localization", "SourceFiles", "Iwb-zh-Hans.xml");
                 string strResult;
-                using (var fileInfo = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
-                    fileInfo.Seek(0, SeekOrigin.Begin);
-                    byte[] reader = new byte[fileInfo.Length];
-                    fileInfo.Read(reader, 0, reader.Length);
-                    strResult = Encoding.UTF8.GetString(reader);
+                    fileStream.Seek(0, SeekOrigin.Begin);
+                    byte[] bytes = new byte[fileStream.Length];
+                    fileStream.Read(bytes, 0, bytes.Length);
+                    strResult = Encoding.UTF8.GetString(bytes);
 
                     string strStart = "<!--FUNCTION AND MENU NAME START-->";
                     string strEnd = "<!--FUNCTION AND MENU NAME END-->";
@@ -407,16 +406,16 @@ namespace WeOnlineApp.SeedData
 
                 if (!string.IsNullOrEmpty(strResult))
                 {
-                    using (var fileInfo = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
+                    using (var fileStream = new FileStream(filePath, FileMode.Truncate, FileAccess.ReadWrite))
                     {
-                        fileInfo.Close();
+                        fileStream.Close();
                     }
-                    using (var fileInfo = new FileStream(filePath, FileMode.Append, FileAccess.Write))
+                    using (var fileStream = new FileStream(filePath, FileMode.Append, FileAccess.Write))
                     {
-                        byte[] writer = Encoding.UTF8.GetBytes(strResult);
-                        fileInfo.Seek(0, SeekOrigin.Begin);
-                        fileInfo.Write(writer, 0, writer.Length);
-                        fileInfo.Flush();
+                        byte[] bytes = Encoding.UTF8.GetBytes(strResult);
+                        fileStream.Seek(0, SeekOrigin.Begin);
+                        fileStream.Write(bytes, 0, bytes.Length);
+                        fileStream.Flush();
                     }
                 }
 
@@ -437,9 +436,9 @@ namespace WeOnlineApp.SeedData
         /// </summary>
         private string GetBasePath()
         {
-            var get = AppDomain.CurrentDomain.BaseDirectory;
+            var baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             var folder = Path.DirectorySeparatorChar + "We.AppOnline";
-            return Path.Combine(get.Substring(0, get.LastIndexOf(folder, StringComparison.Ordinal)), "We.AppOnline" + Path.DirectorySeparatorChar);
+            return Path.Combine(baseDirectory.Substring(0, baseDirectory.LastIndexOf(folder, StringComparison.Ordinal)), "We.AppOnline" + Path.DirectorySeparatorChar);
         }
         #endregion
     }
