@@ -19,13 +19,13 @@ namespace WeOnlineApp.SeedData
 
         /// <summary>
         /// Builds a record number as "JY" + the type as a 3-digit zero-padded int + the running
-        /// Index as 9 digits. flag first rounds Index up to a multiple of 10, flag2 to a multiple
-        /// of 50, and the increment comes after that, so with Index 23 and flag set the result ends
-        /// in 000000031.
+        /// Index as 9 digits. roundToTen first rounds Index up to a multiple of 10, roundToFifty to a
+        /// multiple of 50, and the increment comes after that, so with Index 23 and roundToTen set
+        /// the result ends in 000000031.
         /// </summary>
-        private string GetNo(DataLibType type, bool flag = false,bool flag2 = false)
+        private string GetNo(DataLibType type, bool roundToTen = false,bool roundToFifty = false)
         {
-            if (flag)
+            if (roundToTen)
             {
                 while (Index % 10 != 0)
                 {
@@ -33,7 +33,7 @@ namespace WeOnlineApp.SeedData
                 }
             }
 
-            if (flag2)
+            if (roundToFifty)
             {
                 while (Index % 50 != 0)
                 {

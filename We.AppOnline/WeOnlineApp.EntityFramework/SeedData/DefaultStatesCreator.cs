@@ -63,11 +63,11 @@ namespace WeOnlineApp.SeedData
         }
 
 
-        private void CreateState(string name,string t,string c,string v,string d)
+        private void CreateState(string name,string tableName,string columnName,string codeValue,string displayValue)
         {
             // A label already present for the same table, column and code is left unchanged, even
             // if its name or text differs.
-            if (_context.SysStates.Any(s => s.TableName== t && s.ColumnName == c && s.CodeValue ==v ))
+            if (_context.SysStates.Any(s => s.TableName== tableName && s.ColumnName == columnName && s.CodeValue ==codeValue ))
             {
                 return;
             }
@@ -76,10 +76,10 @@ namespace WeOnlineApp.SeedData
             {
                 StateNo = Guid.NewGuid().ToString("N"),
                 StateName = name,
-                TableName =t,
-                ColumnName = c,
-                CodeValue =v,
-                DisplayValue =d
+                TableName =tableName,
+                ColumnName = columnName,
+                CodeValue =codeValue,
+                DisplayValue =displayValue
             });
 
             _context.SaveChanges();
@@ -89,11 +89,11 @@ namespace WeOnlineApp.SeedData
         /// Integer codes are stored as their decimal text, e.g. 2 becomes "2", so lookups must
         /// compare strings.
         /// </summary>
-        private void CreateState(string name, string t, string c, int v, string d)
+        private void CreateState(string name, string tableName, string columnName, int codeValue, string displayValue)
         {
             // The text is made before the query: LINQ to Entities can't translate string.Format.
-            var code = $"{v}";
-            if (_context.SysStates.Any(s => s.TableName == t && s.ColumnName == c && s.CodeValue == code))
+            var code = $"{codeValue}";
+            if (_context.SysStates.Any(s => s.TableName == tableName && s.ColumnName == columnName && s.CodeValue == code))
             {
                 return;
             }
@@ -102,10 +102,10 @@ namespace WeOnlineApp.SeedData
             {
                 StateNo = Guid.NewGuid().ToString("N"),
                 StateName = name,
-                TableName = t,
-                ColumnName = c,
-                CodeValue = $"{v}",
-                DisplayValue = d
+                TableName = tableName,
+                ColumnName = columnName,
+                CodeValue = code,
+                DisplayValue = displayValue
             });
 
             _context.SaveChanges();
