@@ -1,4 +1,5 @@
 using Abp.Localization;
+using Abp.MultiTenancy;
 using System.Linq;
 using CalrivexZero.Authorization.Base.SystemInfo;
 using WeOnlineApp.EF;
@@ -51,7 +52,7 @@ namespace WeOnlineApp.SeedData
         {
             if (tenantId is null)
             {
-                tenantId = 1;
+                tenantId = MultiTenancyConsts.DefaultTenantId;
             }
             if (_context.Settings.Any(s => s.Name == name && s.TenantId == tenantId && s.UserId == null))
             {

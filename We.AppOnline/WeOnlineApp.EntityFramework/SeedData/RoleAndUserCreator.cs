@@ -1,4 +1,5 @@
 using System.Linq;
+using Abp.MultiTenancy;
 
 using WeOnlineApp.Authorization.Roles;
 using WeOnlineApp.MultiTenancy;
@@ -27,7 +28,7 @@ namespace WeOnlineApp.SeedData
         {
             _context = context;
             // Holds until CreateDefaultTenant replaces it with the real tenant id.
-            DefaultTenantId = 1;
+            DefaultTenantId = MultiTenancyConsts.DefaultTenantId;
         }
 
         public void Create()
@@ -60,10 +61,10 @@ namespace WeOnlineApp.SeedData
             var systemUser = _context.Users.FirstOrDefault(u => u.TenantId == null && u.UserName == "systemHost"); 
             if (systemUser == null)
             {
-                var user2 = User.CreateHostSystemUser();
-                user2.SetNormalizedNames();
+                var user = User.CreateHostSystemUser();
+                user.SetNormalizedNames();
 
-                systemUser = _context.Users.Add(user2);
+                systemUser = _context.Users.Add(user);
                 _context.SaveChanges();
             }
             // Null is passed on purpose so the grant stays host-level; the default of 0 would map
@@ -175,7 +176,7 @@ namespace WeOnlineApp.SeedData
                         TenantId = tenantId,
                         IsGranted = true,
                         Master = (int)PermissionGrantedType.Racf,
-                        MasterValue =userId + ""
+                        MasterValue =masterValue
                     });
                     
                 }
@@ -206,7 +207,7 @@ namespace WeOnlineApp.SeedData
                     TenantId = tenantId,
                     IsGranted = true,
                     Master = (int)PermissionGrantedType.Role,
-                    MasterValue = roleId + ""
+                    MasterValue = masterValue
                 });
             }
 
