@@ -26,8 +26,7 @@ namespace WeOnlineApp.SeedData
                 return;
             }
 
-            var sql = $"TRUNCATE TABLE {tableName}";
-            context.Sql(sql);
+            context.Sql($"TRUNCATE TABLE {tableName}");
         }
 
         public static void Sql(this WeOnlineAppDbContext context, string sql)
